@@ -126,7 +126,7 @@ namespace UnityEngine
             routines.Add(r);
         }
 
-        /// <summary>A fresh copy in the scene: same tag and scale, each component's fields copied, and
+        /// <summary>A fresh copy in the scene: same tag and scale, the public fields of each component copied, and
         /// references to the original's own object or components pointed at the copy's.</summary>
         internal static GameObject Copy(GameObject original, Vector3 position)
         {
@@ -136,7 +136,7 @@ namespace UnityEngine
                 map[c] = copy.Add((Component)Activator.CreateInstance(c.GetType(), true));
             foreach (var (from, to) in map.Select(p => (p.Key as Component, p.Value)).Where(p => p.Item1 != null))
                 for (var t = from.GetType(); t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
-                    foreach (var f in t.GetFields(Any | BindingFlags.DeclaredOnly).Where(f => !f.IsNotSerialized))
+                    foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
                     {
                         var value = f.GetValue(from);
                         f.SetValue(to, value is Object o && map.TryGetValue(o, out var mine) ? mine : value);

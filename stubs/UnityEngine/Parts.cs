@@ -21,7 +21,7 @@ namespace UnityEngine
 
     public class Animator : Component
     {
-        [NonSerialized] readonly Dictionary<string, bool> flags = new Dictionary<string, bool>();
+        readonly Dictionary<string, bool> flags = new Dictionary<string, bool>();
         public void SetBool(string name, bool value) => flags[name] = value;
         public bool GetBool(string name) => flags.TryGetValue(name, out var value) && value;
     }
