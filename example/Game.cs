@@ -32,8 +32,11 @@ public static partial class Game
             (b.velocida, b.forcapulo, b.distMax, b.distMax2, b.colisor) = (1.5f, 220, 0.18f, 0.1f, big.GetComponent<CapsuleCollider2D>());
             (b.mario, b.bigMarioF, b.bigMarioImuneObj) = (mario, bigMarioF, bigMarioImune);
         }
-        var a = bigMarioF.AddComponent<Atirar>();
-        (a.fireBall, a.velocity, a.cooldown) = (fireball, new Vector2(3, -2), 0.3f);
+        foreach (var shooter in new[] { bigMarioF, bigMarioImune })
+        {
+            var a = shooter.AddComponent<Atirar>();
+            (a.fireBall, a.velocity, a.cooldown) = (fireball, new Vector2(3, -2), 0.3f);
+        }
         var bi = bigMarioImune.GetComponent<BigMarioImune>();
         (bi.velocida, bi.forcapulo, bi.distMax, bi.distMax2, bi.colisor) = (1.5f, 220, 0.18f, 0.1f, bigMarioImune.GetComponent<CapsuleCollider2D>());
         (bi.bigMarioOb, bi.bigMarioF) = (bigMario, bigMarioF);

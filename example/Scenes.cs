@@ -41,36 +41,27 @@ public static partial class Game
             case "World-1":
                 Ground(-2, 8);
                 Ground(9, 30);
-                Solid(new GameObject("Pit"), 1, 0.2f, false).transform.position = new Vector2(8.5f, -1.5f);
-                GameObject.Find("Pit").AddComponent<Respawn>();
+                Block("Pit", 8.5f, -1.5f, 1, 0.2f).AddComponent<Respawn>();
                 UnityEngine.Object.Instantiate(mario, new Vector2(0, 0.08f), Quaternion.identity).name = "Mario";
                 Camera();
                 Hud("400");
                 new GameObject("Controlador").AddComponent<Controlador>();
-                var tijolo = Block("Tijolo", 1, 0.64f).AddComponent<Tijolo>();
-                (tijolo.curve, tijolo.v, tijolo.moeda, tijolo.blocosolido, tijolo.tijoloQ, tijolo.qtd) = (bounce, 1, moeda, blocoSolido, tijoloQuebrado, 2);
-                var lockBlock = Block("LockBlock", 2, 0.64f).AddComponent<LockBlock>();
-                (lockBlock.curve, lockBlock.v, lockBlock.distMax, lockBlock.nextPrefab, lockBlock.escolher, lockBlock.qtd) = (bounce, 1, 0.1f, blocoSolido, 1, 1);
-                var goomba = Enemy("Goomba", 5, 0.16f).AddComponent<Goomba>();
-                (goomba.v, goomba.distMax, goomba.tempo, goomba.ponto) = (-0.5f, 0.1f, 0.5f, pontos);
-                var tartaruga = Enemy("Tartaruga", 7, 0.24f).AddComponent<Tartaruga>();
-                (tartaruga.v, tartaruga.vCasco, tartaruga.distMax, tartaruga.chute) = (-0.5f, 2, 0.1f, tartaruga.gameObject.AddComponent<AudioSource>());
-                var cano = Block("Cano", 12, 0.2f, 0.32f, 0.4f).AddComponent<Cano>();
-                (cano.curve, cano.distMax, cano.pos, cano.pipe) = (new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, -0.5f)), 0.25f, Block("CanoPos", 12, 0.48f, 0, 0).transform, cano.gameObject.AddComponent<AudioSource>());
+                Tijolo(1, 0.64f, moeda, 2);
+                LockBlock(2, 0.64f, null, 1, 1);
+                Goomba(5);
+                Tartaruga(7);
+                Cano(12);
                 break;
             case "World-1-Secreto":
-                var secreto = new GameObject("ControladorSecreto").AddComponent<ControladorSecreto>();
-                (secreto.transform.position, secreto.marios, secreto.coin) = (new Vector2(0, 0.3f), marios, secreto.gameObject.AddComponent<AudioSource>());
+                ControladorSecreto();
                 Hud("0");
                 Camera();
                 Ground(-2, 10);
-                Block("MoedaPis", 1, 0.1f).AddComponent<MoedaPis>().GetComponent<BoxCollider2D>().isTrigger = true;
-                var canoSubir = Block("CanoSubir", 3, 0.3f, 0.32f, 0.6f).AddComponent<CanoSubir>();
-                (canoSubir.curve, canoSubir.pos, canoSubir.pipe) = (new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 0.3f)), Block("CanoSubirPos", 2.7f, 0.1f, 0, 0).transform, canoSubir.gameObject.AddComponent<AudioSource>());
+                MoedaPis(1);
+                CanoSubir(3);
                 break;
             case "World-1 Saida do cano":
-                var saida = new GameObject("CanoSaida").AddComponent<CanoSaida>();
-                (saida.transform.position, saida.marios, saida.curve, saida.pipe) = (new Vector2(0, 0.1f), marios, new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 0.5f)), saida.gameObject.AddComponent<AudioSource>());
+                CanoSaida();
                 Hud("0");
                 Camera();
                 new GameObject("Controlador").AddComponent<Controlador>();
@@ -83,10 +74,81 @@ public static partial class Game
         }
     }
 
-    /// <summary>Ground from x0 to x1, its top at y = 0.</summary>
-    static void Ground(float x0, float x1) => Block("Ground", (x0 + x1) / 2, -0.5f, x1 - x0, 1);
+    public static Tijolo Tijolo(float x, float y, GameObject coin, int hits)
+    {
+        var tijolo = Block("Tijolo", x, y).AddComponent<Tijolo>();
+        (tijolo.curve, tijolo.v, tijolo.moeda, tijolo.blocosolido, tijolo.tijoloQ, tijolo.qtd) = (bounce, 1, coin, blocoSolido, tijoloQuebrado, hits);
+        return tijolo;
+    }
 
-    static GameObject Block(string name, float x, float y, float width = 0.16f, float height = 0.16f)
+    /// <summary>A question block that gives spawn after each bump and, after hits bumps, a solid block holding item escolher.</summary>
+    public static LockBlock LockBlock(float x, float y, GameObject spawn, int hits, int escolher)
+    {
+        var block = Block("LockBlock", x, y).AddComponent<LockBlock>();
+        (block.curve, block.v, block.distMax, block.spawnPrefab, block.nextPrefab, block.qtd, block.escolher) = (bounce, 1, 0.1f, spawn, blocoSolido, hits, escolher);
+        return block;
+    }
+
+    /// <summary>Faces left (180 degrees), so that its ray looks the way it walks.</summary>
+    public static Goomba Goomba(float x)
+    {
+        var goomba = Enemy("Goomba", x, 0.16f).AddComponent<Goomba>();
+        (goomba.v, goomba.angulo, goomba.distMax, goomba.tempo, goomba.ponto) = (0.5f, 180, 0.1f, 0.5f, pontos);
+        return goomba;
+    }
+
+    public static Tartaruga Tartaruga(float x)
+    {
+        var tartaruga = Enemy("Tartaruga", x, 0.24f).AddComponent<Tartaruga>();
+        (tartaruga.v, tartaruga.angulo, tartaruga.vCasco, tartaruga.distMax, tartaruga.forcaR) = (0.5f, 180, 2, 0.1f, new Vector2(20, 80));
+        tartaruga.chute = tartaruga.gameObject.AddComponent<AudioSource>();
+        return tartaruga;
+    }
+
+    /// <summary>A down pipe, its top at y = 0.4.</summary>
+    public static Cano Cano(float x)
+    {
+        var cano = Block("Cano", x, 0.2f, 0.32f, 0.4f).AddComponent<Cano>();
+        (cano.curve, cano.distMax, cano.pos) = (new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, -0.5f)), 0.25f, Block("CanoPos", x, 0.48f, 0, 0).transform);
+        cano.pipe = cano.gameObject.AddComponent<AudioSource>();
+        return cano;
+    }
+
+    public static MoedaPis MoedaPis(float x)
+    {
+        var coin = Block("MoedaPis", x, 0.1f);
+        coin.GetComponent<BoxCollider2D>().isTrigger = true;
+        return coin.AddComponent<MoedaPis>();
+    }
+
+    /// <summary>A side pipe whose left side a hero walks into.</summary>
+    public static CanoSubir CanoSubir(float x)
+    {
+        var cano = Block("CanoSubir", x, 0.3f, 0.32f, 0.6f).AddComponent<CanoSubir>();
+        (cano.curve, cano.pos) = (new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 0.3f)), Block("CanoSubirPos", x - 0.3f, 0.1f, 0, 0).transform);
+        cano.pipe = cano.gameObject.AddComponent<AudioSource>();
+        return cano;
+    }
+
+    public static ControladorSecreto ControladorSecreto()
+    {
+        var secreto = new GameObject("ControladorSecreto").AddComponent<ControladorSecreto>();
+        (secreto.transform.position, secreto.marios, secreto.coin) = (new Vector2(0, 0.3f), marios, secreto.gameObject.AddComponent<AudioSource>());
+        return secreto;
+    }
+
+    public static CanoSaida CanoSaida()
+    {
+        var saida = new GameObject("CanoSaida").AddComponent<CanoSaida>();
+        (saida.transform.position, saida.marios, saida.curve) = (new Vector2(0, 0.1f), marios, new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 0.5f)));
+        saida.pipe = saida.gameObject.AddComponent<AudioSource>();
+        return saida;
+    }
+
+    /// <summary>Ground from x0 to x1, its top at y = 0.</summary>
+    public static void Ground(float x0, float x1) => Block("Ground", (x0 + x1) / 2, -0.5f, x1 - x0, 1);
+
+    public static GameObject Block(string name, float x, float y, float width = 0.16f, float height = 0.16f)
     {
         var o = Solid(new GameObject(name), width, height, false);
         o.transform.position = new Vector2(x, y);

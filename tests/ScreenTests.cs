@@ -1,5 +1,5 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 public class ScreenTests : Stage
@@ -8,10 +8,22 @@ public class ScreenTests : Stage
     public void MenuResetsLivesAndReturnLoadsLoading()
     {
         ControladorIU.vida = 0;
-        new GameObject("Menu").AddComponent<Menu>();
-        Engine.Held.Add(KeyCode.Return);
-        Engine.Frames(1);
+        Game.Build("Menu");
+        Hold(1 / 60f, KeyCode.Return);
         Assert.Equal(3, ControladorIU.vida);
-        Assert.Equal("Loading", SceneManager.GetActiveScene().name);
+        Assert.Equal("Loading", Scene);
+    }
+
+    [Fact]
+    public void LoadingShowsLivesThenLoadsWorldAfterThreeSeconds()
+    {
+        ControladorIU.vida = 2;
+        Game.Build("Loading");
+        var text = Object.FindObjectOfType<Text>();
+        Run(2.95f);
+        Assert.Equal("2", text.text);
+        Assert.Null(Scene);
+        Run(0.1f);
+        Assert.Equal("World-1", Scene);
     }
 }

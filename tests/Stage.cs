@@ -1,9 +1,11 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Each test starts on an empty scene at time 0, with the carried statics at a new game's values.</summary>
+/// <summary>Each test starts on an empty scene at time 0, with the carried statics at a new game's
+/// values; the pieces and prefabs are the example's.</summary>
 public abstract class Stage
 {
     protected Stage()
@@ -16,6 +18,18 @@ public abstract class Stage
         Controlador.escolher = 0;
     }
 
+    protected static string Scene => SceneManager.GetActiveScene().name;
+
     /// <summary>Runs frames of 1/60 s for that much game time.</summary>
     protected static void Run(float seconds) => Engine.Frames((int)System.Math.Round(seconds * 60));
+
+    protected static GameObject Spawn(GameObject prefab, float x, float y) => Object.Instantiate(prefab, new Vector2(x, y), Quaternion.identity);
+
+    /// <summary>Holds the keys for that much game time, then lets them go.</summary>
+    protected static void Hold(float seconds, params KeyCode[] keys)
+    {
+        Engine.Held.UnionWith(keys);
+        Run(seconds);
+        Engine.Held.Clear();
+    }
 }

@@ -18,7 +18,8 @@ namespace UnityEngine
         /// <summary>Takes effect at the end of the frame, or once t seconds of game time have passed.</summary>
         public static void Destroy(GameObject obj, float t = 0f) => Engine.destroys.Add((obj, Engine.now + t));
 
-        public static T FindObjectOfType<T>() where T : Component => Engine.objects.Select(o => o.GetComponent<T>()).FirstOrDefault(c => c != null);
+        /// <summary>The newest scene object's, so that a form swapped in finds its own parts before those of the one it replaces.</summary>
+        public static T FindObjectOfType<T>() where T : Component => Engine.objects.Select(o => o.GetComponent<T>()).LastOrDefault(c => c != null);
     }
 
     public class GameObject : Object
@@ -72,7 +73,7 @@ namespace UnityEngine
         public void Translate(Vector3 translation) => position = position + Turn(translation);
 
         /// <summary>Turns a vector by eulerAngles: about z, then x, then y.</summary>
-        internal Vector3 Turn(Vector3 v)
+        Vector3 Turn(Vector3 v)
         {
             double z = eulerAngles.z * Math.PI / 180, x = eulerAngles.x * Math.PI / 180, y = eulerAngles.y * Math.PI / 180;
             double ax = v.x * Math.Cos(z) - v.y * Math.Sin(z), ay = v.x * Math.Sin(z) + v.y * Math.Cos(z), az = v.z;

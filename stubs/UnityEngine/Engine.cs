@@ -39,13 +39,14 @@ namespace UnityEngine
             return prefab;
         }
 
-        /// <summary>Empties the scene and forgets time, keys, contacts and a pending load; static fields stay.</summary>
+        /// <summary>Empties the scene and forgets time, keys, contacts, the active scene and a pending load; static fields stay.</summary>
         public static void Reset()
         {
             Clear();
             Held.Clear();
             heldBefore.Clear();
             SceneManager.pending = null;
+            SceneManager.active = default;
             now = 0;
         }
 

@@ -54,7 +54,7 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         internal static string pending;
-        static Scene active;
+        internal static Scene active;
 
         /// <summary>Tells the host that a scene was loaded, so that it builds that scene's objects.</summary>
         public static event Action<Scene, LoadSceneMode> sceneLoaded;

@@ -19,7 +19,12 @@ namespace UnityEngine
             if (bodyType == RigidbodyType2D.Dynamic) velocity = velocity + force * 0.02f;
         }
 
-        public void AddRelativeForce(Vector2 force) => AddForce(transform.Turn(force));
+        /// <summary>Turns the force by the body's own 2D rotation, the angle about z.</summary>
+        public void AddRelativeForce(Vector2 force)
+        {
+            double a = transform.eulerAngles.z * Math.PI / 180;
+            AddForce(new Vector2((float)(force.x * Math.Cos(a) - force.y * Math.Sin(a)), (float)(force.x * Math.Sin(a) + force.y * Math.Cos(a))));
+        }
     }
 
     /// <summary>Every collider stands as a box centred at position + offset, of size times |localScale|.</summary>
