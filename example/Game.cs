@@ -23,13 +23,13 @@ public static partial class Game
     static Game()
     {
         var m = mario.GetComponent<Mario>();
-        (m.velocida, m.forcapulo, m.distMax, m.distMax2, m.obj) = (1.5f, 200, 0.1f, 0.1f, new[] { bigMario, bigMarioF, marioImune });
+        (m.velocida, m.forcapulo, m.distMax, m.distMax2, m.obj) = (1.5f, 200, 0.1f, 0.08f, new[] { bigMario, bigMarioF, marioImune });
         var mi = marioImune.GetComponent<MarioImune>();
-        (mi.velocida, mi.forcapulo, mi.distMax, mi.distMax2, mi.mario) = (1.5f, 200, 0.1f, 0.1f, mario);
+        (mi.velocida, mi.forcapulo, mi.distMax, mi.distMax2, mi.mario) = (1.5f, 200, 0.1f, 0.08f, mario);
         foreach (var big in new[] { bigMario, bigMarioF })
         {
             var b = big.GetComponent<BigMario>();
-            (b.velocida, b.forcapulo, b.distMax, b.distMax2, b.colisor) = (1.5f, 220, 0.18f, 0.1f, big.GetComponent<CapsuleCollider2D>());
+            (b.velocida, b.forcapulo, b.distMax, b.distMax2, b.colisor) = (1.5f, 220, 0.18f, 0.08f, big.GetComponent<CapsuleCollider2D>());
             (b.mario, b.bigMarioF, b.bigMarioImuneObj) = (mario, bigMarioF, bigMarioImune);
         }
         foreach (var shooter in new[] { bigMarioF, bigMarioImune })
@@ -38,7 +38,7 @@ public static partial class Game
             (a.fireBall, a.velocity, a.cooldown) = (fireball, new Vector2(3, -2), 0.3f);
         }
         var bi = bigMarioImune.GetComponent<BigMarioImune>();
-        (bi.velocida, bi.forcapulo, bi.distMax, bi.distMax2, bi.colisor) = (1.5f, 220, 0.18f, 0.1f, bigMarioImune.GetComponent<CapsuleCollider2D>());
+        (bi.velocida, bi.forcapulo, bi.distMax, bi.distMax2, bi.colisor) = (1.5f, 220, 0.18f, 0.08f, bigMarioImune.GetComponent<CapsuleCollider2D>());
         (bi.bigMarioOb, bi.bigMarioF) = (bigMario, bigMarioF);
 
         fireball.tag = "Fireball";
@@ -54,7 +54,7 @@ public static partial class Game
         flor.AddComponent<Flor>().curve = rise;
         estrela.tag = "Estrela";
         var e = estrela.AddComponent<Estrela>();
-        (e.v, e.distMax, e.curve) = (new Vector2(1, 2), 0.1f, rise);
+        (e.v, e.distMax, e.curve) = (new Vector2(1, -2), 0.1f, rise);
         foreach (var item in new[] { cogumelo, cogumeloVerde, estrela }) item.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
         moeda.AddComponent<Rigidbody2D>();
         var pm = moeda.AddComponent<PegarMoeda>();

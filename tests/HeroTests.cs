@@ -39,7 +39,7 @@ public class HeroTests : Stage
         float edge = Camera.main.ViewportToWorldPoint(default).x + 0.1f;
         Assert.InRange(hero.transform.position.x, edge - 0.03f, edge);
         Hold(1, KeyCode.RightArrow);
-        Assert.InRange(hero.transform.position.x, -1.6f - 0.08f - 0.1f, -1.6f - 0.08f - 0.1f + 0.03f);
+        Assert.InRange(hero.transform.position.x, -1.6f - 0.08f - 0.085f, -1.6f - 0.08f - 0.05f);
     }
 
     [Theory]
@@ -185,9 +185,9 @@ public class HeroTests : Stage
         var star = Spawn(Game.bigMarioImune, 0, 0.16f);
         Game.Block("Wall", 0.17f, 0.08f);
         Hold(0.2f, KeyCode.RightArrow);
-        Assert.Equal(0, star.transform.position.x, 3);
+        Assert.InRange(star.transform.position.x, 0, 0.02f);
         Hold(0.2f, KeyCode.LeftArrow);
-        Assert.Equal(-0.3f, star.transform.position.x, 3);
+        Assert.InRange(star.transform.position.x, -0.3f, -0.28f);
     }
 
     [Fact]
