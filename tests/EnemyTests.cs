@@ -93,11 +93,12 @@ public class EnemyTests : Stage
         Run(0.1f);
         Assert.Equal(0.2f, System.Math.Abs(tartaruga.transform.position.x - x), 2);
 
+        Object.Destroy(tartaruga.gameObject);
         var resting = Game.Tartaruga(-1);
-        (resting.modoCasco, resting.transform.position, hero.transform.position) = (true, new Vector2(-1, 0.05f), new Vector2(-1.2f, 0.08f));
+        (resting.modoCasco, resting.transform.position, hero.transform.position) = (true, new Vector2(-1, 0.05f), new Vector2(-0.83f, 0.08f));
         Run(0.2f);
         Assert.False(hero.GetComponent<Mario>().morto);
-        resting.andar = true;
+        (resting.andar, resting.angulo) = (true, 0);
         Run(0.2f);
         Assert.True(hero.GetComponent<Mario>().morto);
     }

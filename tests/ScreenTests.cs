@@ -26,4 +26,18 @@ public class ScreenTests : Stage
         Run(0.1f);
         Assert.Equal("World-1", Scene);
     }
+
+    [Fact]
+    public void GameOverPlaysItsSoundClearsTheScoreThenLoadsTheMenu()
+    {
+        ControladorIU.totalPontS = "001200";
+        Game.Build("GameOver");
+        Engine.Frames(1);
+        Assert.True(Object.FindObjectOfType<GameOver>().gameover.isPlaying);
+        Assert.Equal("000000", ControladorIU.totalPontS);
+        Run(2.9f);
+        Assert.Null(Scene);
+        Run(0.1f);
+        Assert.Equal("Menu", Scene);
+    }
 }
