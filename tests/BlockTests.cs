@@ -16,14 +16,6 @@ public class BlockTests : Stage
         return top;
     }
 
-    static GameObject Level(GameObject hero)
-    {
-        Game.Ground(-5, 5);
-        Game.Camera();
-        Game.Hud("400");
-        return Spawn(hero, 0, hero == Game.mario ? 0.08f : 0.16f);
-    }
-
     [Fact]
     public void BrickHitFromBelowBouncesGivesACoinEachHitThenTurnsSolid()
     {

@@ -3,18 +3,10 @@ using Xunit;
 
 public class EnemyTests : Stage
 {
-    static GameObject Hero(GameObject prefab, float x, float y)
-    {
-        Game.Ground(-5, 5);
-        Game.Camera();
-        Game.Hud("400");
-        return Spawn(prefab, x, y);
-    }
-
     [Fact]
     public void GoombaWakesNearTheHeroWalksToHimAndKillsTheSmallHero()
     {
-        var hero = Hero(Game.mario, 0, 0.08f);
+        var hero = Level(Game.mario, 0, 0.08f);
         var goomba = Game.Goomba(3.2f).transform;
         Run(0.2f);
         Assert.Equal(3.2f, goomba.position.x, 3);
@@ -30,7 +22,7 @@ public class EnemyTests : Stage
     [Fact]
     public void GoombaTurnsAtWhatIsAheadAndItsRayMakesTheBigHeroSmall()
     {
-        var hero = Hero(Game.bigMario, 0, 0.16f);
+        var hero = Level(Game.bigMario, 0, 0.16f);
         var goomba = Game.Goomba(1);
         Game.Block("Wall", 0.8f, 0.08f);
         Run(0.5f);
@@ -45,7 +37,7 @@ public class EnemyTests : Stage
     [Fact]
     public void HeroLandingOnTheGoombaSquashesIt()
     {
-        Hero(Game.mario, 0, 0.5f);
+        Level(Game.mario, 0, 0.5f);
         var goomba = Game.Goomba(0);
         Run(0.3f);
         Assert.True(goomba.GetComponent<Animator>().GetBool("Esmagado"));
@@ -60,7 +52,7 @@ public class EnemyTests : Stage
     [InlineData(-1)]
     public void StarHeroFlipsTheGoombaAndKnocksItAwayFromHim(int side)
     {
-        Hero(Game.marioImune, 0, 0.08f);
+        Level(Game.marioImune, 0, 0.08f);
         var goomba = Game.Goomba(0.16f * side);
         Engine.Frames(1);
         Assert.Equal(-1, goomba.transform.localScale.y);
@@ -73,7 +65,7 @@ public class EnemyTests : Stage
     [Fact]
     public void TartarugaWalksToTheSmallHeroAndKillsHim()
     {
-        var hero = Hero(Game.mario, 0, 0.08f);
+        var hero = Level(Game.mario, 0, 0.08f);
         Game.Tartaruga(1);
         Run(1.5f);
         Assert.False(hero.GetComponent<Mario>().morto);
@@ -84,7 +76,7 @@ public class EnemyTests : Stage
     [Fact]
     public void HeroTouchMakesTheTartarugaAShellThatMovesAndOnlyAMovingShellKills()
     {
-        var hero = Hero(Game.mario, 0, 0.6f);
+        var hero = Level(Game.mario, 0, 0.6f);
         var tartaruga = Game.Tartaruga(0);
         Run(0.3f);
         Assert.True(tartaruga.modoCasco && tartaruga.andar && tartaruga.chute.isPlaying);
@@ -109,7 +101,7 @@ public class EnemyTests : Stage
     [InlineData("MarioImune", -1)]
     public void FireballOrStarHeroFlipsTheTartarugaAwayFromTheHit(string by, int side)
     {
-        Hero(by == "Fireball" ? Game.fireball : Game.marioImune, 0, 0.08f);
+        Level(by == "Fireball" ? Game.fireball : Game.marioImune, 0, 0.08f);
         var tartaruga = Game.Tartaruga(0.12f * side);
         tartaruga.transform.position = new Vector2(0.12f * side + (by == "Fireball" ? 0 : 0.04f * side), 0.12f);
         Engine.Frames(1);
@@ -123,7 +115,7 @@ public class EnemyTests : Stage
     [Fact]
     public void FireballDestroysAGoomba()
     {
-        Hero(Game.fireball, 0, 0.08f);
+        Level(Game.fireball, 0, 0.08f);
         var goomba = Game.Goomba(0.12f);
         Engine.Frames(1);
         Assert.False(goomba);

@@ -4,17 +4,10 @@ using Xunit;
 
 public class HeroTests : Stage
 {
-    static GameObject Hero(GameObject prefab, float x = 0)
-    {
-        Game.Ground(-5, 5);
-        Game.Camera();
-        return Spawn(prefab, x, prefab == Game.mario || prefab == Game.marioImune ? 0.08f : 0.16f);
-    }
-
     [Fact]
     public void SmallHeroWalksTurnsCrouchesAndJumps()
     {
-        var hero = Hero(Game.mario);
+        var hero = Level(Game.mario);
         var (mario, animator) = (hero.GetComponent<Mario>(), hero.GetComponent<Animator>());
         Hold(0.5f, KeyCode.RightArrow);
         Assert.Equal(0.75f, hero.transform.position.x, 3);
@@ -33,7 +26,7 @@ public class HeroTests : Stage
     [Fact]
     public void SmallHeroStopsAtTheViewsLeftEdgeAndBeforeWhatIsAhead()
     {
-        var hero = Hero(Game.mario, -1.9f);
+        var hero = Level(Game.mario, -1.9f);
         Game.Block("Wall", -1.6f, 0.08f);
         Hold(1, KeyCode.LeftArrow);
         float edge = Camera.main.ViewportToWorldPoint(default).x + 0.1f;
@@ -48,7 +41,7 @@ public class HeroTests : Stage
     [InlineData("Estrela", "MarioImune(Clone)")]
     public void SmallHeroTakesAPowerUp(string tag, string form)
     {
-        var hero = Hero(Game.mario);
+        var hero = Level(Game.mario);
         var pickup = Game.Block("Pickup", 0.16f, 0.08f);
         pickup.tag = tag;
         Engine.Frames(2);
@@ -60,7 +53,7 @@ public class HeroTests : Stage
     [Fact]
     public void SmallHeroDiesThenLosesALifeAndReloads()
     {
-        var hero = Hero(Game.mario);
+        var hero = Level(Game.mario);
         var camera = Object.FindObjectOfType<CameraSegue>();
         Engine.Frames(1);
         hero.GetComponent<Mario>().Morto();
@@ -79,7 +72,7 @@ public class HeroTests : Stage
     [Fact]
     public void BigHeroWalksCrouchesJumpsAndShrinksWhenHurt()
     {
-        var hero = Hero(Game.bigMario);
+        var hero = Level(Game.bigMario);
         var capsule = hero.GetComponent<CapsuleCollider2D>();
         Hold(0.2f, KeyCode.LeftArrow);
         Assert.Equal(-1, hero.transform.localScale.x);
@@ -102,7 +95,7 @@ public class HeroTests : Stage
     [InlineData("Estrela", "BigMarioImune(Clone)")]
     public void BigHeroTakesAPowerUp(string tag, string form)
     {
-        var hero = Hero(Game.bigMario);
+        var hero = Level(Game.bigMario);
         Game.Block("Pickup", 0.16f, 0.16f).tag = tag;
         Engine.Frames(2);
         Assert.False(hero);
@@ -112,7 +105,7 @@ public class HeroTests : Stage
     [Fact]
     public void FireFormShootsTowardsItsFacingSideOnlyAfterTheCooldown()
     {
-        var hero = Hero(Game.bigMarioF);
+        var hero = Level(Game.bigMarioF);
         Hold(1 / 60f, KeyCode.LeftArrow);
         Hold(1 / 60f, KeyCode.D);
         var ball = GameObject.Find("Fireball(Clone)");
@@ -152,7 +145,7 @@ public class HeroTests : Stage
     [Fact]
     public void SmallStarFormPlaysStarMusicThenTurnsSmallAfterTenSeconds()
     {
-        var star = Hero(Game.marioImune);
+        var star = Level(Game.marioImune);
         var camera = Object.FindObjectOfType<CameraSegue>();
         Engine.Frames(1);
         Assert.True(camera.star.isPlaying && !camera.fundo.isPlaying);
@@ -167,7 +160,7 @@ public class HeroTests : Stage
     [InlineData(true, "BigMarioF(Clone)")]
     public void BigStarFormShootsAndEndsAfterTheFireFlagItCopied(bool fire, string after)
     {
-        Hero(fire ? Game.bigMarioF : Game.bigMario);
+        Level(fire ? Game.bigMarioF : Game.bigMario);
         Game.Block("Star", 0.16f, 0.16f).tag = "Estrela";
         Engine.Frames(2);
         var star = GameObject.Find("BigMarioImune(Clone)");
@@ -181,7 +174,7 @@ public class HeroTests : Stage
     [Fact]
     public void BigStarFormIsStoppedOnlyOnTheSideItsRayMeetsSomething()
     {
-        Hero(Game.bigMario, -4);
+        Level(Game.bigMario, -4);
         var star = Spawn(Game.bigMarioImune, 0, 0.16f);
         Game.Block("Wall", 0.17f, 0.08f);
         Hold(0.2f, KeyCode.RightArrow);

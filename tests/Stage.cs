@@ -23,6 +23,15 @@ public abstract class Stage
     /// <summary>Runs frames of 1/60 s for that much game time.</summary>
     protected static void Run(float seconds) => Engine.Frames((int)System.Math.Round(seconds * 60));
 
+    /// <summary>Ground with its top at y = 0, the camera, the HUD, and the hero at x, standing unless y is given.</summary>
+    protected static GameObject Level(GameObject hero, float x = 0, float? y = null)
+    {
+        Game.Ground(-5, 5);
+        Game.Camera();
+        Game.Hud("400");
+        return Spawn(hero, x, y ?? hero.GetComponent<Collider2D>().size.y / 2);
+    }
+
     protected static GameObject Spawn(GameObject prefab, float x, float y) => Object.Instantiate(prefab, new Vector2(x, y), Quaternion.identity);
 
     /// <summary>Holds the keys for that much game time, then lets them go.</summary>
