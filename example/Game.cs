@@ -1,11 +1,8 @@
 // The start: a console example that plays the engine's part on the stand-in in stubs/. It makes the
 // prefabs, builds each scene when the scripts load it, and runs frames with the keys each input line
 // holds. Nothing is drawn.
-using System;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 
 public static partial class Game
 {

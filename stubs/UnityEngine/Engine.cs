@@ -135,12 +135,12 @@ namespace UnityEngine
             var map = new Dictionary<Object, Object> { [original] = copy, [original.transform] = copy.transform };
             foreach (var c in original.components.Skip(1))
                 map[c] = copy.Add((Component)Activator.CreateInstance(c.GetType(), true));
-            foreach (var (from, to) in map.Select(p => (p.Key as Component, p.Value)).Where(p => p.Item1 != null))
+            foreach (var from in original.components)
                 for (var t = from.GetType(); t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
                     foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
                     {
                         var value = f.GetValue(from);
-                        f.SetValue(to, value is Object o && map.TryGetValue(o, out var mine) ? mine : value);
+                        f.SetValue(map[from], value is Object o && map.TryGetValue(o, out var mine) ? mine : value);
                     }
             copy.transform.position = position;
             copy.transform.eulerAngles = default;

@@ -120,12 +120,13 @@ namespace UnityEngine
         internal static void Step(float dt)
         {
             var colliders = Colliders();
+            var solids = colliders.Where(c => !c.isTrigger && !Dynamic(c.gameObject)).ToList();
             foreach (var body in Engine.objects.Select(o => o.GetComponent<Rigidbody2D>()).Where(b => b != null && b.bodyType == RigidbodyType2D.Dynamic).ToList())
             {
                 body.velocity.y -= Gravity * dt;
                 body.transform.position = body.transform.position + (Vector3)(body.velocity * dt);
                 foreach (var mine in colliders.Where(c => c.gameObject == body.gameObject && !c.isTrigger))
-                    foreach (var solid in colliders.Where(c => !c.isTrigger && !Dynamic(c.gameObject)))
+                    foreach (var solid in solids)
                     {
                         var n = Normal(mine, solid, out float ox, out float oy);
                         if (ox <= 0 || oy <= 0) continue;
