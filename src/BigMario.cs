@@ -50,6 +50,7 @@ public class BigMario : MonoBehaviour
         animacao.SetBool("Abaixar", false);
 
         descer = false;
+        rayFrente = Physics2D.Raycast(transform.position, transform.right * transform.localScale.x, distMax2);
 
         if (marioF)
         {
@@ -57,7 +58,7 @@ public class BigMario : MonoBehaviour
         }
 
         // This uses the first Atirar found in the scene, not necessarily one on this object.
-        if (Input.GetKeyDown(KeyCode.D) && atirar.podeAtirar == true)
+        if (marioF && Input.GetKeyDown(KeyCode.D) && atirar.podeAtirar == true)
         {
             atirar.AtirarBola();
             animacao.SetBool("Atirar", true);

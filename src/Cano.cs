@@ -29,9 +29,9 @@ public class Cano : MonoBehaviour
         bigMario = FindObjectOfType<BigMario>();
         bigMarioImune = FindObjectOfType<BigMarioImune>();
         // The ray goes up from the pipe by distMax, so only something standing above the pipe
-        // within that reach is caught.
+        // within that reach is caught. Once a hero is being pulled down, no other descent starts.
         ray = Physics2D.Raycast(transform.position, transform.up, distMax);
-        if(ray)
+        if(ray && !puxa)
         {
             if(ray.collider.gameObject.tag.Equals("Player") || ray.collider.gameObject.tag.Equals("MarioImune"))
             {
@@ -46,8 +46,6 @@ public class Cano : MonoBehaviour
                         // from pushing the hero out of the pipe while the coroutine moves him.
                         puxa.GetComponent<CapsuleCollider2D>().isTrigger = true;
                         puxa.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
-                        // Runs every frame while descer stays true, so the coroutine can be
-                        // started more than once.
                         StartCoroutine("Descer");
                     }
                 }

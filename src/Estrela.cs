@@ -38,10 +38,10 @@ public class Estrela : MonoBehaviour
             yield return null;
         }
         rgb2D.bodyType = RigidbodyType2D.Dynamic;
-        // Initial x speed takes the sign of the local x scale, so a flipped star starts the other
-        // way.
+        // The x speed takes the sign of the local x scale, so a flipped star goes the other way.
         rgb2D.velocity = new Vector2(v.x * transform.localScale.x, v.y);
         x = v.x;
+        v.x *= transform.localScale.x;
     }
     private void OnCollisionEnter2D(Collision2D col)
     {
@@ -52,9 +52,8 @@ public class Estrela : MonoBehaviour
         RaycastHit2D hitL = Physics2D.Raycast(transform.position, -transform.right, distMax);
         if (hitR)
         {
-            // With ||, this test is true for any tag, so every hit on the right flips the
-            // direction.
-            if (!hitR.collider.gameObject.tag.Equals("Player") || !hitR.collider.gameObject.tag.Equals("Goomba") || !hitR.collider.gameObject.tag.Equals("Tartaruga"))
+            // A hit on the right sends it left, unless it is a hero or an enemy.
+            if (!hitR.collider.gameObject.tag.Equals("Player") && !hitR.collider.gameObject.tag.Equals("Goomba") && !hitR.collider.gameObject.tag.Equals("Tartaruga"))
             {
                 print("BateuD");
                 v.x = -x;
@@ -62,7 +61,7 @@ public class Estrela : MonoBehaviour
         }
         if (hitL)
         {
-            if (!hitL.collider.gameObject.tag.Equals("Player") || !hitL.collider.gameObject.tag.Equals("Goomba") || !hitL.collider.gameObject.tag.Equals("Tartaruga"))
+            if (!hitL.collider.gameObject.tag.Equals("Player") && !hitL.collider.gameObject.tag.Equals("Goomba") && !hitL.collider.gameObject.tag.Equals("Tartaruga"))
             {
                 print("BateuE");
                 v.x = x;

@@ -24,8 +24,6 @@ public class Goomba : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // Found once at start, so mario stays null if no Mario exists then, and the trigger check
-        // throws.
         mario = FindObjectOfType<Mario>();
         animacao = transform.GetComponent<Animator>();
         box = transform.GetComponent<BoxCollider2D>();
@@ -108,8 +106,9 @@ public class Goomba : MonoBehaviour
     }
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        // The squash counts only while the small hero is alive.
-        if (collision.gameObject.tag.Equals("Player") && mario.morto == false)
+        // The squash counts unless the small hero is dying; the other forms have no Mario.
+        mario = FindObjectOfType<Mario>();
+        if (collision.gameObject.tag.Equals("Player") && (!mario || mario.morto == false))
         {
             morto = true;
             StartCoroutine("sample");
@@ -143,7 +142,7 @@ public class Goomba : MonoBehaviour
     }
     IEnumerator sample()
     {
-        if (mario.morto == false)
+        if (!mario || mario.morto == false)
         {
             // Shrinks the collider to the squashed sprite's height so it lies flat on the ground.
             box.size = new Vector2(0.16f, 0.06762766f);

@@ -18,6 +18,7 @@ public class LockBlock : MonoBehaviour
     public int escolher;
     public int qtd;
     int aux;
+    bool batendo;
     public BlocoSolido b;
 
     // Start is called before the first frame update
@@ -25,7 +26,10 @@ public class LockBlock : MonoBehaviour
     {
         // This reads the component on the prefab asset, not on a spawned instance, so values
         // written to b are carried into every later Instantiate of nextPrefab.
-        b = nextPrefab.GetComponent<BlocoSolido>();
+        if (nextPrefab)
+        {
+            b = nextPrefab.GetComponent<BlocoSolido>();
+        }
         pos = transform.position;
     }
 
@@ -33,9 +37,9 @@ public class LockBlock : MonoBehaviour
     void Update()
     {
         // A bump counts only when a Player or MarioImune object is within distMax straight below
-        // the block.
+        // the block and the block is not already bouncing.
         RaycastHit2D ray = Physics2D.Raycast(transform.position, -transform.up, distMax);
-        if (ray)
+        if (ray && !batendo)
         {
 
             if (ray.collider.gameObject.tag.Equals("Player") || ray.collider.gameObject.tag.Equals("MarioImune"))
@@ -47,6 +51,7 @@ public class LockBlock : MonoBehaviour
     }
     IEnumerator sample()
     {
+        batendo = true;
         // The curve plays from 0 to the time of its last key. v scales the speed, so with v = 2 a
         // one-second curve ends after about half a second.
         for (float i = 0; i < curve.keys[curve.length - 1].time; i += Time.deltaTime * v)
@@ -56,6 +61,7 @@ public class LockBlock : MonoBehaviour
 
         }
         transform.position = pos;
+        batendo = false;
         if (spawnPrefab)
         {
             Instantiate(spawnPrefab, transform.position, Quaternion.identity);

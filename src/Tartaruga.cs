@@ -36,6 +36,8 @@ public class Tartaruga : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        // Looked up every frame because powerups swap the hero object for another kind.
+        mario = FindObjectOfType<Mario>();
         if (GameObject.FindGameObjectWithTag("Player"))
         {
             player = GameObject.FindGameObjectWithTag("Player");
@@ -60,8 +62,8 @@ public class Tartaruga : MonoBehaviour
         animacao.SetBool("Casco", modoCasco);
 
         RaycastHit2D ray = Physics2D.Raycast(transform.position, transform.right, distMax);
-        // This acts on the Mario found at Start, so it expects a small-form Mario to exist.
-        if (ray && ray.collider.gameObject.tag.Equals("Player") && mario.morto == false)
+        // This acts on the small hero only; the other forms are not hurt by the ray.
+        if (ray && ray.collider.gameObject.tag.Equals("Player") && mario && mario.morto == false)
         {
             // A resting shell is harmless. A moving shell or a walking turtle kills the player.
             if (modoCasco && andar == true)
@@ -106,7 +108,7 @@ public class Tartaruga : MonoBehaviour
         if (collision.gameObject.tag.Equals("Player"))
         {
             count++;
-            if (count == 1 && mario.morto == false)
+            if (count == 1 && (!mario || mario.morto == false))
             {
                 chute.Play();
                 modoCasco = true;

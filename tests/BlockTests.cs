@@ -61,18 +61,24 @@ public class BlockTests : Stage
         Assert.False(piece);
     }
 
-    [Fact]
-    public void QuestionBlockBumpedFromBelowBouncesSpawnsAndBecomesASolidBlock()
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void QuestionBlockBumpedFromBelowBouncesSpawnsAndBecomesASolidBlock(bool next)
     {
         Level(Game.mario);
-        var block = Game.LockBlock(0, 0.64f, Game.moeda, 1, 1);
+        var block = Game.LockBlock(0, 0.64f, Game.moeda, 2, 1);
+        if (!next) block.nextPrefab = null;
         Hold(1 / 60f, KeyCode.Space);
         Assert.InRange(Highest(block.transform, 0.45f), 0.7f, 0.73f);
-        Assert.False(block);
-        Assert.NotNull(GameObject.Find("Moeda(Clone)"));
+        Assert.Equal(0.64f, block.transform.position.y);
+        Hold(1 / 60f, KeyCode.Space);
+        Run(1.1f);
+        Assert.Equal("02", UnityEngine.Object.FindObjectOfType<ControladorIU>().moeda.text);
+        Assert.Equal(next, !block);
+        if (!next) return;
         var solid = GameObject.Find("BlocoSolido(Clone)");
         Assert.Equal((1, 0.64f), (solid.GetComponent<BlocoSolido>().escolha, solid.transform.position.y));
-        Engine.Frames(1);
         Assert.NotNull(GameObject.Find("Cogumelo(Clone)"));
     }
 

@@ -47,6 +47,17 @@ public class EnemyTests : Stage
         Assert.False(goomba);
     }
 
+    [Fact]
+    public void BigHeroLandingOnEnemiesSquashesTheGoombaAndShellsTheTartaruga()
+    {
+        Level(Game.bigMario, 0, 0.6f);
+        Spawn(Game.bigMario, 1, 0.6f);
+        var (goomba, tartaruga) = (Game.Goomba(0), Game.Tartaruga(1));
+        Run(0.3f);
+        Assert.True(goomba.GetComponent<Animator>().GetBool("Esmagado") && tartaruga.modoCasco);
+        Assert.Null(GameObject.Find("Mario(Clone)"));
+    }
+
     [Theory]
     [InlineData(1)]
     [InlineData(-1)]
@@ -62,15 +73,23 @@ public class EnemyTests : Stage
         Assert.False(goomba);
     }
 
-    [Fact]
-    public void TartarugaWalksToTheSmallHeroAndKillsHim()
+    [Theory]
+    [InlineData("small")]
+    [InlineData("grown")]
+    [InlineData("shrunk")]
+    public void TartarugaWalksToTheSmallHeroAndKillsHimButNotTheBigHero(string hero)
     {
-        var hero = Level(Game.mario, 0, 0.08f);
-        Game.Tartaruga(1);
+        var start = Level(hero == "shrunk" ? Game.bigMario : Game.mario);
+        var camera = Object.FindObjectOfType<CameraSegue>();
+        var tartaruga = Game.Tartaruga(1);
+        if (hero == "grown") Game.Block("Mushroom", 0.16f, 0.08f).tag = "CogumeloVermelho";
+        Engine.Frames(1);
+        if (hero == "shrunk") start.GetComponent<BigMario>().Morto();
         Run(1.5f);
-        Assert.False(hero.GetComponent<Mario>().morto);
+        Assert.False(camera.die.isPlaying);
         Run(0.3f);
-        Assert.True(hero.GetComponent<Mario>().morto);
+        Assert.Equal(hero != "grown", camera.die.isPlaying && !camera.fundo.isPlaying);
+        Assert.Equal(0, tartaruga.angulo);
     }
 
     [Fact]

@@ -70,11 +70,12 @@ public class HeroTests : Stage
     }
 
     [Fact]
-    public void BigHeroWalksCrouchesJumpsAndShrinksWhenHurt()
+    public void BigHeroWalksWithoutShootingCrouchesJumpsAndShrinksWhenHurt()
     {
         var hero = Level(Game.bigMario);
         var capsule = hero.GetComponent<CapsuleCollider2D>();
-        Hold(0.2f, KeyCode.LeftArrow);
+        Hold(0.2f, KeyCode.LeftArrow, KeyCode.D);
+        Assert.Null(GameObject.Find("Fireball(Clone)"));
         Assert.Equal(-1, hero.transform.localScale.x);
         Assert.Equal(-0.3f, hero.transform.position.x, 3);
         Hold(0.2f, KeyCode.DownArrow, KeyCode.LeftArrow);
