@@ -24,7 +24,6 @@ public class Goomba : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        mario = FindObjectOfType<Mario>();
         animacao = transform.GetComponent<Animator>();
         box = transform.GetComponent<BoxCollider2D>();
         rgb2D = transform.GetComponent<Rigidbody2D>();
