@@ -72,13 +72,11 @@ public class ControladorIU : MonoBehaviour
         string stringPonto;
         // The score is read back from the text, so that text must always hold a plain integer.
         int totalPontotemp = int.Parse(pont.text) + numero;
-        char[] charlog = new char[6];
         stringPonto = totalPontotemp.ToString();
-        charlog = totalPontotemp.ToString().ToCharArray();
         // Pads to six digits: 150 becomes "000150". Padding stops at three zeros, so 50 becomes
         // "00050", and more than six digits are left as they are.
-        int test = 6 - (int)charlog.Length;
-        switch (test)
+        int faltam = 6 - totalPontotemp.ToString().Length;
+        switch (faltam)
         {
             case 1:
                 stringPonto = "0" + stringPonto;
@@ -97,12 +95,10 @@ public class ControladorIU : MonoBehaviour
     {
         string stringMoeda;
         int totalMoedatemp = int.Parse(moeda.text) + 1;
-        char[] charlog = new char[2];
-        charlog = totalMoedatemp.ToString().ToCharArray();
         // Pads to two digits: 7 becomes "07"; 100 and up are left as they are.
-        int test = 2 - (int)charlog.Length;
+        int faltam = 2 - totalMoedatemp.ToString().Length;
         stringMoeda = totalMoedatemp.ToString();
-        if (test == 1)
+        if (faltam == 1)
         {
             stringMoeda = "0" + stringMoeda;
         }
