@@ -41,10 +41,10 @@ public class Cogumelo : MonoBehaviour
     {
         // Cast along transform.right, which flips with the 180-degree turn, so it always looks
         // ahead.
-        RaycastHit2D hitLeft = Physics2D.Raycast(transform.position, transform.right, distMax);
+        RaycastHit2D rayFrente = Physics2D.Raycast(transform.position, transform.right, distMax);
         if (podeAndar)
         {
-            if(hitLeft)
+            if(rayFrente)
             {
                 // Each frame the ray hits something, the direction flips between 0 and 180
                 // degrees.

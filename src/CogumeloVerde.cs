@@ -39,11 +39,11 @@ public class CogumeloVerde : MonoBehaviour
     void Update()
     {
         // The ray turns with the mushroom because transform.right follows the y rotation.
-        RaycastHit2D hitLeft = Physics2D.Raycast(transform.position, transform.right, distMax);
+        RaycastHit2D rayFrente = Physics2D.Raycast(transform.position, transform.right, distMax);
 
         if (podeAndar)
         {
-            if (hitLeft)
+            if (rayFrente)
             {
                 // The direction flips on every frame of contact with anything in reach.
                 if (angulo == 180)

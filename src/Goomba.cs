@@ -20,7 +20,7 @@ public class Goomba : MonoBehaviour
     Vector2 forcaR;
     Rigidbody2D rgb2D;
     public GameObject ponto;
-    bool perto, andar, morto;
+    bool perto, parado, morto;
     // Start is called before the first frame update
     void Start()
     {
@@ -52,13 +52,13 @@ public class Goomba : MonoBehaviour
         RaycastHit2D hitL = Physics2D.Raycast(transform.position, -transform.right, distMax);
         if (hitR)
         {
-            if (hitR.collider.gameObject.tag.Equals("Player") && andar == false && morto == false)
+            if (hitR.collider.gameObject.tag.Equals("Player") && parado == false && morto == false)
             {
                 if (hitR.collider.gameObject.GetComponent<Mario>())
                 {
-                    // andar stops the Goomba after it kills a small hero; a big hero gets Morto
+                    // parado stops the Goomba after it kills a small hero; a big hero gets Morto
                     // but the Goomba keeps walking.
-                    andar = true;
+                    parado = true;
                     hitR.collider.gameObject.GetComponent<Mario>().Morto();
                 }
                 else if (hitR.collider.gameObject.GetComponent<BigMario>())
@@ -70,11 +70,11 @@ public class Goomba : MonoBehaviour
         }
         if (hitL)
         {
-            if (hitL.collider.gameObject.tag.Equals("Player") && andar == false && morto == false)
+            if (hitL.collider.gameObject.tag.Equals("Player") && parado == false && morto == false)
             {
                 if (hitL.collider.gameObject.GetComponent<Mario>())
                 {
-                    andar = true;
+                    parado = true;
                     hitL.collider.gameObject.GetComponent<Mario>().Morto();
                 }
                 else if (hitL.collider.gameObject.GetComponent<BigMario>())
@@ -97,7 +97,7 @@ public class Goomba : MonoBehaviour
                 angulo = 0;
             }
         }
-        if (perto == true && andar == false)
+        if (perto == true && parado == false)
         {
             transform.Translate(Vector2.right * v * Time.deltaTime);
             transform.eulerAngles = new Vector2(0, angulo);

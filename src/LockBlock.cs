@@ -17,7 +17,7 @@ public class LockBlock : MonoBehaviour
     public GameObject spawnPrefab;
     public int escolher;
     public int qtd;
-    int aux;
+    int count;
     bool batendo;
     public BlocoSolido b;
 
@@ -44,7 +44,7 @@ public class LockBlock : MonoBehaviour
 
             if (ray.collider.gameObject.tag.Equals("Player") || ray.collider.gameObject.tag.Equals("MarioImune"))
             {
-                aux++;
+                count++;
                 StartCoroutine("sample");
             }
         }
@@ -66,9 +66,9 @@ public class LockBlock : MonoBehaviour
         {
             Instantiate(spawnPrefab, transform.position, Quaternion.identity);
         }
-        // aux counts bumps. With qtd = 3, the third finished bounce swaps this block for
+        // count is the number of bumps. With qtd = 3, the third finished bounce swaps this block for
         // nextPrefab.
-        if (aux >= qtd && nextPrefab)
+        if (count >= qtd && nextPrefab)
         {
             if (nextPrefab.GetComponent<BlocoSolido>())
             {
