@@ -75,7 +75,7 @@ public class ControladorIU : MonoBehaviour
         stringPonto = totalPontotemp.ToString();
         // Pads to six digits: 150 becomes "000150". Padding stops at three zeros, so 50 becomes
         // "00050", and more than six digits are left as they are.
-        int faltam = 6 - totalPontotemp.ToString().Length;
+        int faltam = 6 - stringPonto.Length;
         switch (faltam)
         {
             case 1:

@@ -66,8 +66,8 @@ public class LockBlock : MonoBehaviour
         {
             Instantiate(spawnPrefab, transform.position, Quaternion.identity);
         }
-        // count is the number of bumps. With qtd = 3, the third finished bounce swaps this block for
-        // nextPrefab.
+        // count is the number of bumps. With qtd = 3, the third finished bounce swaps this block
+        // for nextPrefab.
         if (count >= qtd && nextPrefab)
         {
             if (nextPrefab.GetComponent<BlocoSolido>())
